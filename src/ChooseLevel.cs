@@ -10,10 +10,9 @@ public class ChooseLevel : MonoBehaviour
 	public GameObject previous;
 	public GameObject next;
 	/// <summary>
-	/// Static, so the page index is shared by every instance and outlives scene loads; back() sets
-	/// it to 1 again.
+	/// The page index, from 1 as the scene starts; back() sets it to 1 again.
 	/// </summary>
-	static int level_count = 1;
+	int level_count = 1;
 
 	// Use this for initialization
 	void Start ()

@@ -8,6 +8,7 @@ public class JumpAnim : MonoBehaviour {
     public void jumping()
     {
         isJump = true;
+        StartCoroutine(waitSome());
     }
     void Update()
     {

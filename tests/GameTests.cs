@@ -42,4 +42,21 @@ public class GameTests
 		Assert.False(Shown("MainMenu"));
 		Assert.True(Shown("LevelSelectMenu"));
 	}
+
+	[Fact]
+	public void OneJumpPlaysMixJumpForASecond()
+	{
+		Play("DogLevel", "call Player jumping", "wait 0.5");
+		Assert.Equal("mixJump", Get<Animation>("Player").clip);
+		Program.Do("wait 2");
+		Assert.InRange(Get<Animation>("Player").playedAt, 0.9f, 1.1f);
+	}
+
+	[Fact]
+	public void LevelSelectStartsAtPanelOneAfterALevelLoad()
+	{
+		Play("MainMenu", "call ChooseLevel NextLevel", "call ChooseLevel NextLevel", "call MenuManager LoadLevel DogLevel", "call MenuManager LoadLevel MainMenu", "call ChooseLevel NextLevel");
+		Assert.True(Shown("Level2"));
+		Assert.False(Shown("Level1") || Shown("Level4"));
+	}
 }
