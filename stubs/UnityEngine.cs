@@ -155,6 +155,7 @@ namespace UnityEngine
 
 		public const float step = 0.02f;
 		public static List<GameObject> objects = new List<GameObject>();
+		// Each resumes in the frame nearest its time, so that repeated waits don't drift.
 		public static List<Routine> routines = new List<Routine>();
 		// Counts the scenes loaded, so that a frame stops at a level load.
 		public static int scene;
@@ -203,7 +204,7 @@ namespace UnityEngine
 					if (current == scene)
 						behaviour.Send("Update", null);
 				foreach (Routine routine in routines.ToList())
-					if (current == scene && routines.Contains(routine) && Time.time >= routine.resumeAt)
+					if (current == scene && routines.Contains(routine) && Time.time + step / 2 >= routine.resumeAt)
 						Resume(routine);
 			}
 		}
