@@ -21,6 +21,7 @@ public class BarFill : MonoBehaviour
 						barFill.fillAmount += 1 / waitTime * Time.deltaTime;
 						if (barFill.fillAmount == 1) {
 								_wait ();
+								bar = false;
 						}
 				} 
 		}

@@ -18,6 +18,7 @@ public class BarFill2 : MonoBehaviour {
 			barFill.fillAmount += 1/waitTime *Time.deltaTime;
 			if (barFill.fillAmount == 1) {
 				_wait();
+				bar = false;
 			}
 		} 
 	}

@@ -143,6 +143,9 @@ public class GameTests
 		Do("wait 1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("UnityAdsHelper: ad shown", output.ToString());
+		// The full bar ends the level once: resuming brings back no menu or pause.
+		Do("call MenuManager GameResume", "wait 1.5");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
