@@ -216,6 +216,9 @@ public class GameTests
 		Assert.True(Shown("ClearedMenu"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("UnityAdsHelper: ad shown", output.ToString());
+		// Staying on after the seconds ran out picks the dog up once: resuming brings back no pause.
+		Do("call MenuManager GameResume", "wait 1.5");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Theory]

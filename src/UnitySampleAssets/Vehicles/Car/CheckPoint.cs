@@ -35,6 +35,9 @@ namespace UnitySampleAssets.Vehicles.Car
 		void OnTriggerStay(Collider other)
 		{
 			Debug.Log (other.tag);
+			// Once the seconds have run out, staying starts nothing more until the car leaves.
+			if (time <= 0)
+				return;
 			if (other.tag.Equals ("PickDog")) {
 				Destination_Light_Color.renderer.material.color = Color.green;
 				// The countdown runs only while the car stays inside; the default 3 means about
