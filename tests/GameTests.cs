@@ -143,7 +143,7 @@ public class GameTests
 		Do("wait 1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("UnityAdsHelper: ad shown", output.ToString());
-		// The full bar ends the level once: resuming brings back no menu or pause.
+		// The full bar ends the level once: resuming brings back no pause.
 		Do("call MenuManager GameResume", "wait 1.5");
 		Assert.Equal(1, Time.timeScale);
 	}
