@@ -223,7 +223,7 @@ public static class Program
 		enableScript guard = playerScript.characterAnimator[1].gameObject.AddComponent<enableScript>();
 		guard.character = playerScript.characterAnimator[1];
 		guard.Alert = alarm;
-		New("HoldZone").AddComponent<ENBDSB>().Player = player;
+		New("HoldZone").AddComponent<EnableDisable>().Player = player;
 		New("AlarmZone").tag = "Alert";
 
 		GameObject dog = New("Dog");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class ENBDSB : MonoBehaviour {
+public class EnableDisable : MonoBehaviour {
     public GameObject Player;
 
 	// Use this for initialization
