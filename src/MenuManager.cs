@@ -15,10 +15,10 @@ public class MenuManager : MonoBehaviour {
 	{
 		ShowMenu (currentMenu);
 
-		GoogleAnalytics pChartboost = GameObject.FindObjectOfType(typeof(GoogleAnalytics)) as GoogleAnalytics;
-		if (pChartboost != null)
+		GoogleAnalytics instance = GameObject.FindObjectOfType(typeof(GoogleAnalytics)) as GoogleAnalytics;
+		if (instance != null)
 		{
-			pChartboost.startSession();
+			instance.startSession();
 		}
 
 	}
