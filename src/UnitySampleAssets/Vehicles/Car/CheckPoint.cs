@@ -52,7 +52,7 @@ namespace UnitySampleAssets.Vehicles.Car
 				time -= Time.deltaTime;
 				if (time <= 0) {
 					rigidbody.velocity = new Vector3 (0, 0, 0);
-					StartCoroutine (DropkDog ());
+					StartCoroutine (DropDog ());
 				}
 			} else if (other.tag.Equals ("carDestination")) {
 				Destination_Light_Color.renderer.material.color = Color.green;
@@ -102,7 +102,7 @@ namespace UnitySampleAssets.Vehicles.Car
 		/// <summary>
 		/// Drop-off keeps the current camera and waits 2.5 seconds.
 		/// </summary>
-		IEnumerator DropkDog()
+		IEnumerator DropDog()
 		{
 			canvasSystem.SetActive (false);
 			TimeCanvas.SetActive (false);
